@@ -1,0 +1,7 @@
+namespace MoreGamers
+{
+    public enum ControlType
+    {
+        Wheel, Tilt, Cursor
+    }
+}

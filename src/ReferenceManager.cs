@@ -1,0 +1,4 @@
+public class ReferenceManager : ALRORIOSingleton<ReferenceManager>
+{
+    public ScoreSystem scoreSystem;
+}

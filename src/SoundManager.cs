@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SoundManager : MonoBehaviour
+{
+    public static SoundManager Instance;
+    public AudioClip Click;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void PlayClick()
+    {
+        GetComponent<AudioSource>().PlayOneShot(Click);
+    }
+}
