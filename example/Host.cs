@@ -77,7 +77,12 @@ public static class Host
             Engine.Click(x, y);
             return;
         }
-        GUI.Drawn drawn = Engine.Drawn.First(d => d.Text == target && d.Kind != "Box" && d.Kind != "Label");
+        GUI.Drawn drawn = Engine.Drawn.FirstOrDefault(d => d.Text == target && d.Kind != "Box" && d.Kind != "Label");
+        if (drawn == null)
+        {
+            Console.WriteLine("nothing drawn that is called " + target);
+            return;
+        }
         Engine.Click(drawn.Rect.x + drawn.Rect.width / 2, drawn.Rect.y + drawn.Rect.height / 2);
     }
 

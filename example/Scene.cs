@@ -9,9 +9,10 @@ public static class Scene
     public static ImlLevelEditorData LevelData;
 
     /// <summary>
-    /// Loads the scene anew; DontDestroyOnLoad objects (IDNET) stay.
+    /// Loads the scene anew; DontDestroyOnLoad objects (IDNET) stay. The IDNET prefab talks to
+    /// the id.net service at that address.
     /// </summary>
-    public static void Build()
+    public static void Build(string idNetAddress)
     {
         Engine.LoadScene();
         GameObject managers = new GameObject("Managers");
@@ -27,6 +28,9 @@ public static class Scene
         idnet.logo = Blank("id.net");
         idnet.LoadingBar = Blank("Loading");
         idnet.ResponseImage = Blank("Response");
+        idnet.API_URL = idNetAddress + "api/user_data/";
+        idnet.Leaderboard_API_URL = idNetAddress + "api/v1/json/leaderboard?client_id=";
+        idnet.PostScore_API_URL = idNetAddress + "api/";
 
         Menu = new GameObject("Menu").AddComponent<Menu>();
         GameObject main = AddScreen("Main", true);

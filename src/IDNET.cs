@@ -15,9 +15,9 @@ public class IDNET : MonoBehaviour {
     private static bool _instanceFound;
     private string response = string.Empty;
 
-    private string API_URL = "https://www.id.net/api/user_data/";
-    private string Leaderboard_API_URL = "https://www.id.net/api/v1/json/leaderboard?client_id=";
-    private string PostScore_API_URL = "https://www.id.net/api/";
+    public string API_URL = "https://www.id.net/api/user_data/";
+    public string Leaderboard_API_URL = "https://www.id.net/api/v1/json/leaderboard?client_id=";
+    public string PostScore_API_URL = "https://www.id.net/api/";
     private int GUIEnabler;
     private int LoadingEnabler;
     private int OutputEnabler;
@@ -102,7 +102,7 @@ public class IDNET : MonoBehaviour {
         {
 			// The page script loads the autologin endpoint with idnet_autologin as its callback,
 			// which sends the JSON back to the "autologin" method on the object named "IDNET".
-			string eval = "function idnet_autologin(object){\r\n\t      u.getUnity().SendMessage('IDNET', 'autologin', JSON.stringify(object));\r\n\t    }\r\n\t\t  var js = document.createElement('script');\njs.src ='https://www.id.net/api/user_data/autologin?callback=idnet_autologin&app_id=" + app_id+"';\nvar first = document.getElementsByTagName('script')[0];\nfirst.parentNode.insertBefore(js, first);\n";
+			string eval = "function idnet_autologin(object){\r\n\t      u.getUnity().SendMessage('IDNET', 'autologin', JSON.stringify(object));\r\n\t    }\r\n\t\t  var js = document.createElement('script');\njs.src ='" + API_URL + "autologin?callback=idnet_autologin&app_id=" + app_id+"';\nvar first = document.getElementsByTagName('script')[0];\nfirst.parentNode.insertBefore(js, first);\n";
 			Application.ExternalEval(eval);
             PlayerPrefs.SetInt("FIRST_LAUNCH", 0);
         }
