@@ -66,7 +66,7 @@ public class IdNetServer
                     answer = Answer(context.Request);
                 }
             }
-            catch (Exception e) when (e is JsonException || e is InvalidOperationException)
+            catch (Exception)
             {
                 answer = Error("Bad request");
             }

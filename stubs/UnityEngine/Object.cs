@@ -16,15 +16,13 @@ namespace UnityEngine
             GameObject copy = new GameObject(source.name + "(Clone)");
             copy.transform.position = source.transform.position;
             copy.transform.localScale = source.transform.localScale;
-            List<Component> added = new List<Component>();
             foreach (Component component in source.components.Where(c => !(c is Transform)))
             {
                 Component clone = component.Copy();
                 clone.gameObject = copy;
                 copy.components.Add(clone);
-                added.Add(clone);
             }
-            foreach (Component component in added)
+            foreach (Component component in copy.components.ToList())
             {
                 Engine.Wake(component);
             }
