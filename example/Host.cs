@@ -33,7 +33,8 @@ public static class Host
                     Engine.Type(rest);
                     break;
                 case "wait":
-                    for (float t = 0; t < float.Parse(rest, CultureInfo.InvariantCulture); t += Engine.Step)
+                    float seconds = float.Parse(rest, CultureInfo.InvariantCulture);
+                    for (float t = 0; t < seconds; t += Engine.Step)
                     {
                         Engine.Frame();
                     }
