@@ -127,9 +127,7 @@ public class IDNET : MonoBehaviour {
             if (!autologinjsonObject.keys[0].Equals("error"))
             {
                 string EmialValue = string.Empty;
-                // DeleteAll wipes every PlayerPrefs key, including the game's own, before the new
-                // session is written.
-                PlayerPrefs.DeleteAll();
+                // Only the session fields are written; the game's own keys are kept.
                 PlayerPrefs.SetInt("FIRST_LAUNCH", 0);
                 PlayerPrefs.SetString("sessionKey", autologinjsonObject["sessionKey"].ToString());
                 PlayerPrefs.SetString("email", autologinjsonObject["user"]["email"].ToString());
@@ -349,9 +347,7 @@ public class IDNET : MonoBehaviour {
 
                         response = "Login Sucessfull";
                         Invoke("LoginSuccessfull", 1.4f);
-                        // DeleteAll runs before the session fields are written; writing them first
-                        // would erase them.
-                        PlayerPrefs.DeleteAll();
+                        // Only the session fields are written; the game's own keys are kept.
                         PlayerPrefs.SetInt("FIRST_LAUNCH", 0);
                         PlayerPrefs.SetString("sessionKey", loginjsonObject["sessionKey"].ToString());
                         PlayerPrefs.SetString("email", loginjsonObject["user"]["email"].ToString());
@@ -377,7 +373,7 @@ public class IDNET : MonoBehaviour {
 
                     response = "Registeration Failed,\nPlease check your details";
                     Invoke("DisableOutputEnabler", 1.4f);
-                    print("WWW Response Error " + registerjsonObject["errors"].ToString());
+                    print("WWW Response Error " + registerjsonObject[registerjsonObject.keys[0]].ToString());
 
                 }
                 else
@@ -562,11 +558,18 @@ public class IDNET : MonoBehaviour {
         else
         {
 
-            // Any transport error is reported as a host timeout, whatever the actual cause.
+            // Any transport error is reported as a host timeout, whatever the actual cause; a
+            // failed score or leaderboard request still ends the leaderboard load, with no list.
             OutputEnabler = 1;
 
             Invoke("DisableOutputEnabler", 1.4f);
             response = "Host Timeout,Please \ncheck your internet \nconnection";
+            if (action == "leaderboard" || action == "postscore")
+            {
+                this.idNetUsers = null;
+                this.failed = true;
+                Invoke("LoadLeaderBoardRequestFinished", 1.4f);
+            }
 
         }
 

@@ -47,7 +47,7 @@ public class ImlLevelEditorData : ScriptableObject
 
     public void DeleteLevel ()
     {
-        Debug.Log ("Deleting Level: " + CurrentLevel.Name);
+        Debug.Log ("Deleting Level: " + Levels[CurrentLevelNum - 1].Name);
         // The level removed is the one at CurrentLevelNum, so with no current level the first
         // level is removed; the last remaining level becomes current, or null when the list is
         // empty.

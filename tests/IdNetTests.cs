@@ -29,9 +29,10 @@ public class IdNetTests
     }
 
     [Fact]
-    public void LoginFromTheGuestScorePostsTheScoreAndShowsTheLeaderboard()
+    public void LoginFromTheGuestScorePostsTheScoreShowsTheLeaderboardAndKeepsTheGamesPrefs()
     {
         PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetString("level_count", "3");
         Play.SignUp("login@example.com", "Lena");
         Play.Run("activate GuestScore", "score 4321", "click Register & Submit", "click 430 240", "type login@example.com",
             "click 430 270", "type wrong", "click LOGIN", "wait 0.1");
@@ -43,6 +44,7 @@ public class IdNetTests
         Assert.Equal("\"login@example.com\"", PlayerPrefs.GetString("email"));
         Assert.True(Play.Active("ScoreScreenIdNet"));
         Assert.Contains("Lena  4321", IdNetManager.I.LeaderBoardText.Text);
+        Assert.Equal("3", PlayerPrefs.GetString("level_count"));
     }
 
     [Fact]
@@ -94,13 +96,17 @@ public class IdNetTests
     }
 
     [Fact]
-    public void LoginWithTheServiceDownShowsHostTimeout()
+    public void RequestsWithTheServiceDownShowHostTimeoutAndEndTheLeaderboardLoad()
     {
         Play.Server.Stop();
         try
         {
             Play.Run("send IDNET login", "click LOGIN", "wait 0.1");
             Assert.True(Play.Shows("Host Timeout,Please \ncheck your internet \nconnection"));
+
+            IdNetManager.I.LeaderBoardText.Text = "stale";
+            Play.Run("send IDNET leaderboard", "wait 2");
+            Assert.Equal(string.Empty, IdNetManager.I.LeaderBoardText.Text);
         }
         finally
         {

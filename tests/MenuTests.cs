@@ -59,6 +59,10 @@ public class MenuTests
         Assert.Equal(new[] { "2", "1" }, data.Levels.Select(l => l.Name));
         Assert.Equal("1", data.CurrentLevel.Name);
         Assert.Equal(3, Pieces().Length);
+
+        Play.Load();
+        Play.Run("level delete");
+        Assert.Empty(Scene.LevelData.Levels);
     }
 
     [Theory]
