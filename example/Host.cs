@@ -47,7 +47,7 @@ public static class Host
                     Scene.Menu.Activate(rest);
                     break;
                 case "score":
-                    ALRORIOSingleton<ReferenceManager>.I.scoreSystem.totalScore = double.Parse(rest, CultureInfo.InvariantCulture);
+                    ReferenceManager.I.scoreSystem.totalScore = double.Parse(rest, CultureInfo.InvariantCulture);
                     GuestScoreScreen.I.UpdateGUI();
                     break;
                 case "send":

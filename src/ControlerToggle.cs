@@ -10,7 +10,7 @@ public abstract class ControlerToggle : MenuToggle
 
     void LoadState()
     {
-        Toggle(ALRORIOSingleton<InputManager>.I.ControlType == GetControlType());
+        Toggle(InputManager.I.ControlType == GetControlType());
     }
 
 	public abstract ControlType GetControlType();
@@ -27,7 +27,7 @@ public abstract class ControlerToggle : MenuToggle
 
         // Store the scheme before refreshing, because LoadState compares each toggle against this
         // stored value.
-        ALRORIOSingleton<InputManager>.I.ControlType = GetControlType();
+        InputManager.I.ControlType = GetControlType();
 
         // Each sibling may not have awoken yet, so null references are skipped.
         if (ControlerWheelToggle.I != null)

@@ -15,7 +15,7 @@ public class GuestScoreScreen : ALRORIOSingleton<GuestScoreScreen>
 	
 	IEnumerator CR_ShowFinalScore()
 	{
-		float amount = (float)ALRORIOSingleton<ReferenceManager>.I.scoreSystem.totalScore;
+		float amount = (float)ReferenceManager.I.scoreSystem.totalScore;
         float current = 0;
         // A total of 0.5 or less skips the count entirely.
         while (amount > 0.5f) {
@@ -33,6 +33,6 @@ public class GuestScoreScreen : ALRORIOSingleton<GuestScoreScreen>
 				scoreLabel.Text = postGameLabelNewText;
 			}
         }
-		scoreLabel.Text = ALRORIOSingleton<ReferenceManager>.I.scoreSystem.roundScore.ToString("000");
+		scoreLabel.Text = ReferenceManager.I.scoreSystem.roundScore.ToString("000");
 	}
 }

@@ -38,7 +38,7 @@ public class IdNetManager : ALRORIOSingleton<IdNetManager>
     public void LoginSuccessfull()
     {
         Menu.Activate(menuName);
-        SendToIdNet("postscore", ALRORIOSingleton<ReferenceManager>.I.scoreSystem.roundScore);
+        SendToIdNet("postscore", ReferenceManager.I.scoreSystem.roundScore);
     }
 
     /// <summary>
