@@ -126,17 +126,17 @@ public class IDNET : MonoBehaviour {
             // first property; an empty object throws here.
             if (!autologinjsonObject.keys[0].Equals("error"))
             {
-                string EmialValue = string.Empty;
+                string EmailValue = string.Empty;
                 // Only the session fields are written; the game's own keys are kept.
                 PlayerPrefs.SetInt("FIRST_LAUNCH", 0);
                 PlayerPrefs.SetString("sessionKey", autologinjsonObject["sessionKey"].ToString());
                 PlayerPrefs.SetString("email", autologinjsonObject["user"]["email"].ToString());
                 PlayerPrefs.SetString("nickname", autologinjsonObject["user"]["nickname"].ToString());
                 PlayerPrefs.SetString("pid", autologinjsonObject["user"]["pid"].ToString());
-                EmialValue = PlayerPrefs.GetString("email");
-                EmialValue = EmialValue.Remove(0, 1);
-                EmialValue = EmialValue.Remove(EmialValue.Length - 1, 1);
-                loginEmail = EmialValue;
+                EmailValue = PlayerPrefs.GetString("email");
+                EmailValue = EmailValue.Remove(0, 1);
+                EmailValue = EmailValue.Remove(EmailValue.Length - 1, 1);
+                loginEmail = EmailValue;
                 autoLoginEnabled = true;
                 // Fetches level_count straight away; autoLoginEnabled tells DataRetrieved that the
                 // result comes from autologin and is cleared once that result is handled.
@@ -407,9 +407,9 @@ public class IDNET : MonoBehaviour {
             else if (action == "retrieve")
             {
 
-                JSONObject retreivejsonObject = new JSONObject(www.text);
+                JSONObject retrievejsonObject = new JSONObject(www.text);
 
-                if (retreivejsonObject.keys[0].Equals("error"))
+                if (retrievejsonObject.keys[0].Equals("error"))
                 {
                     if (action_key.Equals("level_count"))
                     {
@@ -425,8 +425,8 @@ public class IDNET : MonoBehaviour {
                 {
                     // The quoted jsondata goes through PlayerPrefs "value" so it can be stripped
                     // of its quotes; IDNETSample displays that key.
-                    PlayerPrefs.SetString("value", retreivejsonObject["jsondata"].ToString());
-                    string key = retreivejsonObject["key"].ToString();
+                    PlayerPrefs.SetString("value", retrievejsonObject["jsondata"].ToString());
+                    string key = retrievejsonObject["key"].ToString();
                     key = key.Remove(0, 1);
                     key = key.Remove(key.Length - 1, 1);
                     string value = PlayerPrefs.GetString("value");
@@ -777,9 +777,9 @@ public class IDNET : MonoBehaviour {
             // The score is sent as a JSON number, not a string.
             jsonParams.Add("score", new JSONData(score));
             var data = System.Text.Encoding.UTF8.GetBytes(jsonParams.ToString());
-            Hashtable Header1 = new Hashtable();
-            Header1.Add("Content-Type", "application/json");
-            WWW www = new WWW(URL, data, Header1);
+            Hashtable Header = new Hashtable();
+            Header.Add("Content-Type", "application/json");
+            WWW www = new WWW(URL, data, Header);
             StartCoroutine(WaitForRequest(www, "postscore", string.Empty));
         }
         else
