@@ -107,8 +107,7 @@ public class IDNET : MonoBehaviour {
             PlayerPrefs.SetInt("FIRST_LAUNCH", 0);
         }
         else {
-            string value = string.Empty;
-            value = PlayerPrefs.GetString("email");
+            string value = PlayerPrefs.GetString("email");
             value = value.Remove(0, 1);
             value = value.Remove(value.Length - 1, 1);
             loginEmail = value;
@@ -511,10 +510,6 @@ public class IDNET : MonoBehaviour {
                             PlayerPrefs.SetString("User_" + (i + 1) + "_nickname", leaderboardjsonObject["data"][i]["user"]["nickname"].ToString());
 
                             PlayerPrefs.SetInt("User_" + (i + 1) + "_score", int.Parse(leaderboardjsonObject["data"][i]["score"].ToString()));
-                            int leaderBoardCount = leaderboardjsonObject["data"].Count;
-                            String userIdParam = "User_" + (i + 1) + "_id";
-                            String userIdValue = leaderboardjsonObject["data"][i]["user"]["nickname"].ToString();
-                            int userScore = int.Parse(leaderboardjsonObject["data"][i]["score"].ToString());
                             // updated_at is taken as Unix seconds from the 1970 epoch, e.g. 86400
                             // gives "1970-01-02".
                             int updatedAt = (int)leaderboardjsonObject["data"][i]["updated_at"].n;
@@ -804,17 +799,12 @@ public class IDNET : MonoBehaviour {
 
 
     /// <summary>
-    /// This is a plain GET; the JSON body and header built here are never sent. fetchDataOnly
-    /// selects the Fetch callback.
+    /// This is a plain GET with no body or header; fetchDataOnly selects the Fetch callback.
     /// </summary>
     public void leaderBoardData(bool fetchDataOnly)
     {
 
         String URL = Leaderboard_API_URL + app_id;
-        JSONClass jsonParams = new JSONClass();
-
-        Hashtable Header = new Hashtable();
-        Header.Add("Content-Type", "application/json");
         WWW www = new WWW(URL);
         if (fetchDataOnly)
         {

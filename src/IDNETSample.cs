@@ -55,9 +55,8 @@ public class IDNETSample : MonoBehaviour {
         Retrievekey = GUI.TextField(new Rect(20, 160, 100, 20), Retrievekey);
         if (GUI.Button(new Rect(20, 190, 100, 20), "Retrieve Value"))
         {
-            string key = Retrievekey;
             IDNETObject = GameObject.Find("IDNET");
-            IDNETObject.SendMessage("retrieve", key);
+            IDNETObject.SendMessage("retrieve", Retrievekey);
         }
 
         GUI.Box(new Rect(20, 210, 100, 20), PlayerPrefs.GetString("value"));
@@ -68,9 +67,8 @@ public class IDNETSample : MonoBehaviour {
         RemoveKey = GUI.TextField(new Rect(20, 240, 100, 20), RemoveKey);
         if (GUI.Button(new Rect(20, 270, 100, 20), "Remove Key"))
         {
-            string key = RemoveKey;
             IDNETObject = GameObject.Find("IDNET");
-            IDNETObject.SendMessage("remove", key);
+            IDNETObject.SendMessage("remove", RemoveKey);
         }
 
         GUI.Label(new Rect(50, 285, 100, 20), "Score");
