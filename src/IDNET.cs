@@ -125,14 +125,13 @@ public class IDNET : MonoBehaviour {
             // first property; an empty object throws here.
             if (!autologinjsonObject.keys[0].Equals("error"))
             {
-                string EmailValue = string.Empty;
                 // Only the session fields are written; the game's own keys are kept.
                 PlayerPrefs.SetInt("FIRST_LAUNCH", 0);
                 PlayerPrefs.SetString("sessionKey", autologinjsonObject["sessionKey"].ToString());
                 PlayerPrefs.SetString("email", autologinjsonObject["user"]["email"].ToString());
                 PlayerPrefs.SetString("nickname", autologinjsonObject["user"]["nickname"].ToString());
                 PlayerPrefs.SetString("pid", autologinjsonObject["user"]["pid"].ToString());
-                EmailValue = PlayerPrefs.GetString("email");
+                string EmailValue = PlayerPrefs.GetString("email");
                 EmailValue = EmailValue.Remove(0, 1);
                 EmailValue = EmailValue.Remove(EmailValue.Length - 1, 1);
                 loginEmail = EmailValue;
